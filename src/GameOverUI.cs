@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameOverUI : BaseUI {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void FixedUpdate () {
+	
+	}
+}
