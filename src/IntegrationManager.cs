@@ -231,7 +231,7 @@ public class IntegrationManager : MonoBehaviour
 								GameObject obj = Instantiate (PopUpObj);
 								obj.name = "MyPopup";
 								obj.transform.SetParent (CanvasObj.transform, false);
-								obj.GetComponent<PopUp_> ().setPopUp ("Get your reward", "You have completed the video, collect your reward of (Unity)", "Collect", "ok");
+								obj.GetComponent<PopUp> ().InitPopUp ("Get your reward", "You have completed the video, collect your reward of (Unity)", "Collect", "ok");
 						}
 						break;
 				case ShowResult.Skipped:
@@ -240,7 +240,7 @@ public class IntegrationManager : MonoBehaviour
 								GameObject obj = Instantiate (PopUpObj);
 								obj.name = "MyPopup";
 								obj.transform.SetParent (CanvasObj.transform, false);
-								obj.GetComponent<PopUp_> ().setPopUp ("Video Skipped", "You have skipped the video, try again (Unity) ", "OK", "ok");
+								obj.GetComponent<PopUp> ().InitPopUp ("Video Skipped", "You have skipped the video, try again (Unity) ", "OK", "ok");
 						}
 						break;
 				case ShowResult.Failed:
@@ -249,7 +249,7 @@ public class IntegrationManager : MonoBehaviour
 								GameObject obj = Instantiate (PopUpObj);
 								obj.name = "MyPopup";
 								obj.transform.SetParent (CanvasObj.transform, false);
-								obj.GetComponent<PopUp_> ().setPopUp ("Video Failed", "Check you internet connection (Unity)", "OK", "ok");
+								obj.GetComponent<PopUp> ().InitPopUp ("Video Failed", "Check you internet connection (Unity)", "OK", "ok");
 						}
 						break;
 				}
@@ -321,7 +321,7 @@ public class IntegrationManager : MonoBehaviour
 												GameObject obj = Instantiate (PopUpObj);
 												obj.name = "MyPopup";
 												obj.transform.SetParent (CanvasObj.transform, false);
-												obj.GetComponent<PopUp_> ().setPopUp ("Get your reward", "You have completed the video, collect your reward of (Heyzap)", "Collect", "ok");
+												obj.GetComponent<PopUp> ().InitPopUp ("Get your reward", "You have completed the video, collect your reward of (Heyzap)", "Collect", "ok");
 										}
 								}
 								if (adState.Equals ("incentivized_result_incomplete")) {
@@ -329,7 +329,7 @@ public class IntegrationManager : MonoBehaviour
 												GameObject obj = Instantiate (PopUpObj);
 												obj.name = "MyPopup";
 												obj.transform.SetParent (CanvasObj.transform, false);
-												obj.GetComponent<PopUp_> ().setPopUp ("Video incompleted", "Check you internet connection (heyzapp)", "OK", "ok");
+												obj.GetComponent<PopUp> ().InitPopUp ("Video incompleted", "Check you internet connection (heyzapp)", "OK", "ok");
 										}
 								}
 
@@ -340,7 +340,7 @@ public class IntegrationManager : MonoBehaviour
 								GameObject obj = Instantiate (PopUpObj);
 								obj.name = "MyPopup";
 								obj.transform.SetParent (CanvasObj.transform, false);
-								obj.GetComponent<PopUp_> ().setPopUp ("Video Unavailable", "Check you internet connection (heyzapp)", "OK", "ok");
+								obj.GetComponent<PopUp> ().InitPopUp ("Video Unavailable", "Check you internet connection (heyzapp)", "OK", "ok");
 						}
 				}
 				HZIncentivizedAd.Fetch ();
@@ -397,14 +397,14 @@ public class IntegrationManager : MonoBehaviour
 								obj.name = "MyPopup";
 								obj.transform.SetParent (CanvasObj.transform, false);
 								string localize = "Successful purchased";	
-								obj.GetComponent<PopUp_> ().setPopUp ("Purchase success", localize, "OK", "ok");
+								obj.GetComponent<PopUp> ().InitPopUp ("Purchase success", localize, "OK", "ok");
 						}
 				} else if (NeedPopup) {
 						GameObject obj = Instantiate (PopUpObj);
 						obj.name = "MyPopup";
 						obj.transform.SetParent (CanvasObj.transform, false);
 						string localize = "Purchased Failed Try Again";
-						obj.GetComponent<PopUp_> ().setPopUp ("Purchase Failed", localize, "OK", "ok");
+						obj.GetComponent<PopUp> ().InitPopUp ("Purchase Failed", localize, "OK", "ok");
 				}
 		}
 
@@ -421,7 +421,7 @@ public class IntegrationManager : MonoBehaviour
 						obj.name = "MyPopup";
 						obj.transform.SetParent (CanvasObj.transform, false);
 						string localize = "Inapp manager not initiated (Inapp)";
-						obj.GetComponent<PopUp_> ().setPopUp ("Error", localize, "OK", "ok");
+						obj.GetComponent<PopUp> ().InitPopUp ("Error", localize, "OK", "ok");
 				}
 		}
 
@@ -436,7 +436,7 @@ public class IntegrationManager : MonoBehaviour
 										obj.name = "MyPopup";
 										obj.transform.SetParent (CanvasObj.transform, false);
 										string localize = "You have already purchased this product: " + InAppID + " (Inapp)";
-										obj.GetComponent<PopUp_> ().setPopUp ("Already purchased", localize, "OK", "ok");
+										obj.GetComponent<PopUp> ().InitPopUp ("Already purchased", localize, "OK", "ok");
 								}
 						} else {
 								UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
@@ -448,7 +448,7 @@ public class IntegrationManager : MonoBehaviour
 						obj.name = "MyPopup";
 						obj.transform.SetParent (CanvasObj.transform, false);
 						string localize = "Inapp manager not initiated (Inapp)";
-						obj.GetComponent<PopUp_> ().setPopUp ("Error", localize, "OK", "ok");
+						obj.GetComponent<PopUp> ().InitPopUp ("Error", localize, "OK", "ok");
 				}
 		}
 
@@ -496,7 +496,7 @@ public class IntegrationManager : MonoBehaviour
 						obj.name = "MyPopup";
 						obj.transform.SetParent (CanvasObj.transform, false);
 						string localize = "App was laucnhed with notification id: " + notificationid.ToString ()+" (Local Notifications)";
-						obj.GetComponent<PopUp_> ().setPopUp ("Notification ", localize, "OK", "ok");
+						obj.GetComponent<PopUp> ().InitPopUp ("Notification ", localize, "OK", "ok");
 				}
 		}
 		//:::::::::::Sharing.............>
