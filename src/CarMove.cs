@@ -14,8 +14,16 @@ public class CarMove : MonoBehaviour
 
 	private void Update()
 	{
-		float num = TouchControlsKit.TCKInput.GetAxis("steeringWheel", TouchControlsKit.AxisType.X) + Input.GetAxis("Horizontal");
-		float num2 = TouchControlsKit.TCKInput.GetAxis("moveJoystick", TouchControlsKit.AxisType.Y) + Input.GetAxis("Vertical");
+		float num = TouchControlsKit.TCKInput.GetAxis("steeringWheel", TouchControlsKit.AxisType.X) + Input.GetAxis("Horizontal") + PlayerPrefs.GetFloat("Steer");
+		float num2 = TouchControlsKit.TCKInput.GetAxis("moveJoystick", TouchControlsKit.AxisType.Y) + Input.GetAxis("Vertical") + PlayerPrefs.GetFloat("Forward") - PlayerPrefs.GetFloat("Reverse");
+		if (GetComponent<PlayerController>().controlType == "Tilt")
+		{
+			num += Input.acceleration.x;
+		}
+		if (PlayerPrefs.GetFloat("Handbrake") == 1f)
+		{
+			num2 = 0f;
+		}
 		// Steering only turns the car while there is throttle input, so the wheel does nothing at
 		// a standstill.
 		if (num2 != 0f)

@@ -95,7 +95,7 @@ public static class Constants {
 
 	public static string GetVehicleControl()
 	{
-		string controls = PlayerPrefs.GetString("VehicleControl", "tilt");
+		string controls = PlayerPrefs.GetString("VehicleControl", "Tilt");
 
 		return controls;
 	}

@@ -117,10 +117,9 @@ public class FreeCashPanel : MonoBehaviour
 
 	public void VideoRewards()
 	{
-		// The Heyzapp option shows nothing.
 		if (VideoType == videos.HeyzappRewardVideo)
 		{
-			return;
+			IntegrationManager.Instance.ShowHeyzApp_RewardsVideo();
 		}
 		if (VideoType == videos.UnityRewardVideo)
 		{

@@ -471,6 +471,7 @@ public class IntegrationManager : MonoBehaviour
 						nb [i].SetIconName ("notification_icon_name");
 						nb [i].SetSoundName ("notification_sound_name");
 						nb [i].SetVibration (true);
+						Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification (nb [i]);
 				}
 		}
 		void LoadLaunchNotification ()
@@ -674,6 +675,7 @@ public class IntegrationManager : MonoBehaviour
 						Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
 						Chartboost.shouldDisplayRewardedVideo += shouldDisplayRewardedVideo;
 						Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
+						Chartboost.didDisplayRewardedVideo += didDisplayRewardedVideo;
 
 		
 		if (hasServices) {
@@ -685,6 +687,7 @@ public class IntegrationManager : MonoBehaviour
 		} 
 
 		Chartboost.cacheInterstitial(CBLocation.Default);
+		LoadLaunchNotification ();
 			}
 
 			#region ChartboostDelegate implementation

@@ -20,6 +20,7 @@ public class LevelManager : MonoBehaviour {
 
 	void CarEnable()
 	{
+		CarIndex = PlayerPrefs.GetInt("SelectedVehicle", 0);
 		GameObject car = Instantiate(CarsList[CarIndex]);
 
 		car.transform.localPosition = currlevel.vehiclePos.localPosition;

@@ -78,7 +78,7 @@ public class LevelSelection : MonoBehaviour {
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
             int val = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-            val += newVal;
+            val = newVal;
             if(val>3)
             {
                 val = 3;

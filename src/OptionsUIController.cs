@@ -83,7 +83,7 @@ public class OptionsUIController : MonoBehaviour
 	
 	void VehicleControlsUpdateUI()
 	{
-		if(Constants.GetVehicleControl()=="tilt")
+		if(Constants.GetVehicleControl()=="Tilt")
 		{
 			tilt_Img.sprite=checkboxOn;
 			button_Img.sprite=checkboxOff;
@@ -95,15 +95,15 @@ public class OptionsUIController : MonoBehaviour
 	
 	public void CheckBoxClicked(string val)
 	{
-		if(val=="tilt")
+		if(val=="Tilt")
 		{
 			tilt_Img.sprite=checkboxOn;
 			button_Img.sprite=checkboxOff;
-			Constants.SetVehicleControl("tilt");
+			Constants.SetVehicleControl("Tilt");
 		}else{
 			tilt_Img.sprite=checkboxOff;
 			button_Img.sprite=checkboxOn;
-			Constants.SetVehicleControl("buttons");
+			Constants.SetVehicleControl("Buttons");
 		}
 		
 		soundController.ButtonSoundPlay();

@@ -68,7 +68,7 @@ public class PlayerController : MonoBehaviour
 				IntegrationManager.Instance.ShowUnity_SkipableVideo();
 			}
 			OnceCall = true;
-			PlayerPrefs.SetInt("isPlayerDieOnce", 0);
+			PlayerPrefs.SetInt("isPlayerDieOnce", 1);
 			UIManager.isPlayerDieOnce = true;
 		}
 	}

@@ -59,6 +59,7 @@ public class UIManager : MonoBehaviour
 		{
 			isPlayerDieOnce = false;
 		}
+		UIController.LevelStar = 1;
 	}
 
 	public void VehicleControlsActiveStatus()

@@ -12,11 +12,11 @@ public class VehicleSettings : MonoBehaviour
     {
         if (soundController != null)
         { soundController.ButtonSoundPlay(); }
-        if (val == "tilt")
-            Constants.SetVehicleControl("tilt");
+        if (val == "Tilt")
+            Constants.SetVehicleControl("Tilt");
         else
         {
-            Constants.SetVehicleControl("buttons");
+            Constants.SetVehicleControl("Buttons");
         }
         this.gameObject.SetActive(false);
     }
