@@ -40,7 +40,9 @@ public abstract class GameTest : IDisposable
 	protected string Menu() => Play("tap SplashCanvas SceneChange", "wait 0.02");
 
 	/// <summary>From the splash to the chosen level's gameplay, just after the scene's first frame.</summary>
-	protected string GamePlay(int mode = 1, int level = 1) => Menu() + Play("tap Canvas PressedMissionMode " + mode,
+	protected string GamePlay(int mode = 1, int level = 1) => Menu() + GamePlayFromMenu(mode, level);
+
+	protected string GamePlayFromMenu(int mode = 1, int level = 1) => Play("tap Canvas PressedMissionMode " + mode,
 		"tap LevelSelection LevelsClick " + level, "tap VehicleSelectionUI SetActive true", "tap Showroom ContinueBtnClicked",
 		"wait 2.2", "tap LoadingPanel ContinueBtnClicked", "wait 0.14");
 
