@@ -1,4 +1,5 @@
-// Stand-in for the Heyzap ads SDK. Nothing can be fetched here, so no ad is ever available.
+// Stand-in for the Heyzap ads SDK. Nothing can be fetched here, so no ad is ever available or
+// displayed, and a display listener is never called.
 namespace Heyzap
 {
 	public static class HeyzapAds
@@ -17,10 +18,9 @@ namespace Heyzap
 	public static class HZIncentivizedAd
 	{
 		public delegate void AdDisplayListener(string state, string tag);
-		static AdDisplayListener listener;
 
 		public static void Fetch() => UnityEngine.Debug.Log("Heyzap: rewarded video fetch, nothing to fetch");
 		public static bool IsAvailable() => false;
-		public static void SetDisplayListener(AdDisplayListener displayListener) => listener = displayListener;
+		public static void SetDisplayListener(AdDisplayListener displayListener) { }
 	}
 }

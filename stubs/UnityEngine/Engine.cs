@@ -112,7 +112,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message on the most derived class that declares it, private ones too.</summary>
-		public static bool Send(MonoBehaviour mb, string message, params object[] args)
+		internal static bool Send(MonoBehaviour mb, string message, params object[] args)
 		{
 			var key = (mb.GetType(), message, args.Length);
 			if (!methods.TryGetValue(key, out MethodInfo method))

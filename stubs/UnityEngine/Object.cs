@@ -100,7 +100,6 @@ namespace UnityEngine
 		public GameObject gameObject { get => owner; internal set => owner = value; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
@@ -170,7 +169,7 @@ namespace UnityEngine
 			set => localPosition = parent == null ? value : value - parent.position;
 		}
 
-		public Vector3 eulerAngles => parent == null ? localEulerAngles : parent.eulerAngles + localEulerAngles;
+		internal Vector3 eulerAngles => parent == null ? localEulerAngles : parent.eulerAngles + localEulerAngles;
 
 		public Vector3 forward
 		{

@@ -173,7 +173,7 @@ namespace UnityEngine
 	/// <summary>Blank: it has a size and no pixels.</summary>
 	public class Texture2D : Texture
 	{
-		public int width, height;
+		internal int width, height;
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
