@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Does the Unity player's part: builds the game's three scenes from plain named objects, loads
 /// the first, and takes typed lines as the player's taps, the physics contacts and the phone's
-/// events. Every line but wait, show and quit is followed by one frame.
+/// events. Every line but wait, show and quit is the input of one frame.
 /// </summary>
 public class Game
 {
@@ -22,7 +22,10 @@ public class Game
 
 	static readonly List<(FieldInfo field, object value)> launchStatics = new List<(FieldInfo, object)>();
 
-	/// <summary>Reads what the statics of the game and of the stand-ins hold at a fresh launch.</summary>
+	/// <summary>
+	/// Reads what the statics of the game and of the stand-ins hold at a fresh launch, before the first
+	/// Game: nothing else may use the engine or PlayerPrefs before it.
+	/// </summary>
 	static Game()
 	{
 		foreach (Type t in typeof(UIController).Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes()))
