@@ -88,7 +88,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value = null)
 		{
-			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
+			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().Where(m => !m.destroyed).ToList())
 				Engine.Send(mb, methodName, value == null ? new object[0] : new[] { value });
 		}
 	}
