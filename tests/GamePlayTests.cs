@@ -168,8 +168,10 @@ public class GamePlayTests : GameTest
 		Assert.Equal(0, Time.timeScale);
 		Play("tap PausePanel Resume");
 		Assert.Equal(1, Time.timeScale);
-		Play("tap Canvas BtnPressed PauseBtn", "wait 0.2", "tap PausePanel VehicleSettingsClicked", "tap PausePanel StoreBtnClicked");
+		Play("tap Canvas BtnPressed PauseBtn", "wait 0.2", "tap PausePanel VehicleSettingsClicked", "tap PausePanel StoreBtnClicked", "wait 0.5");
 		Assert.True(Shown("VehicleControlsPanel") && Shown("StorePanel"));
+		Assert.Equal("(0.0, 0.0, 0.0)", Obj("StorePanel").transform.localPosition.ToString());
+		Assert.Equal(0, Time.timeScale);
 		Play("tap StorePanel BackBtnClicked");
 		Assert.False(Shown("StorePanel"));
 		GameObject car = Obj("Car1");

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's tweens: while enabled, Update moves the value between from and to over
-// duration, forward or in reverse.
+// duration, forward or in reverse, on unscaled time (they run while the game is paused).
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -21,7 +21,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		factor = System.Math.Clamp(factor + direction * Time.deltaTime / duration, 0, 1);
+		factor = System.Math.Clamp(factor + direction * Time.unscaledDeltaTime / duration, 0, 1);
 		Apply(factor);
 	}
 

@@ -170,6 +170,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = (float)(Step * Time.timeScale);
+			Time.unscaledDeltaTime = (float)Step;
 			time += Step * Time.timeScale;
 			foreach (MonoBehaviour mb in Behaviours(objects))
 				if (Runs(mb) && !mb.started)

@@ -42,6 +42,7 @@ namespace UnityEngine
 	{
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
 	}
 
 	public static class Random
