@@ -77,8 +77,7 @@ public class LevelSelection : MonoBehaviour {
     {
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
-            int val = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-            val = newVal;
+            int val = newVal;
             if(val>3)
             {
                 val = 3;
