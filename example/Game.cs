@@ -268,6 +268,7 @@ public class Game
 		im.Settings = new[] { new IntegrationManager.myPlatform { PlatformType = IntegrationManager.myPlatform.typeOfPlatform.Google,
 			AdmobBannerID = "banner-unit-id", AdmobInterstetialID = "interstitial-unit-id", AdmobRewardedVideoID = "rewarded-unit-id" } };
 		im.UnityAds_AndroidID = "unity-game-id";
+		im.UnityAds_iOSID = "unity-ios-game-id";
 		im.UnityAds_zoneID = "rewardedVideo";
 		im.HeyzappID = "heyzap-publisher-id";
 		im.AnalyticsID = "UA-00000000-1";
@@ -418,7 +419,7 @@ public class Game
 		state.ref_congratsPanel = Obj("CongratsPanel", panel, false);
 		state.ref_bonusMsg = Txt("BonusMsg", state.ref_congratsPanel);
 		state.ref_inventory = Img("Inventory", state.ref_congratsPanel);
-		state.ref_inventorySprites = Many(4, i => Spr("Reward" + (i + 1)));
+		state.ref_inventorySprites = Many(3, i => Spr("Reward" + (i + 1)));
 
 		GameObject fader = Obj("ScreenFader", canvas);
 		ScreenFaderSB screenFader = fader.AddComponent<ScreenFaderSB>();

@@ -11,7 +11,7 @@ public class BaseUI : MonoBehaviour {
 		Time.timeScale = 0;
 	}
 	// Use this for initialization
-	void Start () 
+	protected void Start () 
 	{
 		soundController = (SoundController) FindObjectOfType(typeof(SoundController)); 
 	}

@@ -151,6 +151,7 @@ public class FreeCashPanel : MonoBehaviour
 			canCollectReward = false;
 			// Collecting restarts the countdown at its full length.
 			PlayerPrefs.SetFloat("RewardTimer", TimeInSecondsToRewardAfter);
+			PlayerPrefs.SetString("LastGameTime", DateTime.Now.ToBinary().ToString());
 			rewardTime = PlayerPrefs.GetFloat("RewardTimer");
 			OpenPanel("TimerRewardPanel_No_Timer");
 		}
@@ -166,10 +167,10 @@ public class FreeCashPanel : MonoBehaviour
 		{
 			anim = GetComponentInChildren<Animator>();
 		}
-		// On first run the reward can be collected at once and the full countdown is stored.
+		// On first run the reward can be collected at once and no countdown is stored.
 		if (!PlayerPrefs.HasKey("RewardTimer"))
 		{
-			PlayerPrefs.SetFloat("RewardTimer", TimeInSecondsToRewardAfter);
+			PlayerPrefs.SetFloat("RewardTimer", 0f);
 			canCollectReward = true;
 			rewardTime = 0f;
 			FreeCashTimeTxt.text = "Collect!\n" + TimerReward + " " + RewardType;
@@ -194,7 +195,7 @@ public class FreeCashPanel : MonoBehaviour
 				FreeCashTimeTxt.text = "Collect!\n" + TimerReward + " " + RewardType;
 			}
 		}
-		// Written here only when missing; ClosePanel refreshes it while the countdown is running.
+		// Written here only when missing; collecting, and ClosePanel while the countdown is running, refresh it.
 		if (!PlayerPrefs.HasKey("LastGameTime"))
 		{
 			PlayerPrefs.SetString("LastGameTime", DateTime.Now.ToBinary().ToString());

@@ -4,7 +4,7 @@ public class GameOverUI : BaseUI {
 
 	// Use this for initialization
 	void Start () {
-	
+		base.Start();
 	}
 	
 	void FixedUpdate () {

@@ -76,7 +76,7 @@ public class GameStatePanel : MonoBehaviour
 
 	public void showRewardPOP()
 	{
-		luckyNo = Random.Range(1,ref_inventorySprites.Length);
+		luckyNo = Random.Range(1,ref_inventorySprites.Length+1);
 		Debug.Log("HELLO "+luckyNo);
 		ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo-1];
 

@@ -166,7 +166,7 @@ public class IntegrationManager : MonoBehaviour
 		public void StartUnityAds ()
 		{
 				string gameId = null;
-				gameId = UnityAds_AndroidID;
+				gameId = Application.platform == RuntimePlatform.IPhonePlayer ? UnityAds_iOSID : UnityAds_AndroidID;
 
 
 				if (string.IsNullOrEmpty (gameId)) {

@@ -24,6 +24,7 @@ public class LevelCompleteUI : BaseUI {
 
 	void Start () 
 	{
+		base.Start();
 		if(!UIManager.isPlayerDieOnce)
 		{
 			UIController.LevelStar = UIController.LevelStar + 1;

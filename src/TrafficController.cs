@@ -15,6 +15,7 @@ public class TrafficController : MonoBehaviour {
 		if (coll.gameObject.tag.Equals ("Player") || coll.gameObject.tag.Equals("TrafficVehicle")) {
 			print(" Traffic enter Collider with  Player");
 			ho_move.Pause();
+			CancelInvoke("Delay");
 
 		}
 

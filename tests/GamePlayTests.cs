@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -148,9 +149,17 @@ public class GamePlayTests : GameTest
 		Assert.True(Shown("HandPointing"));
 		Play("tap LevelClearPanel bonusClick");
 		Assert.True(Shown("CongratsPanel"));
-		int cash = Constants.GetTotalCash();
-		Play("tap LevelClearPanel showRewardPOP");
-		Assert.Equal("You have been awarded with " + (Constants.GetTotalCash() - cash) + " Gold", TextOf("BonusMsg"));
+		var prizes = new SortedSet<int>();
+		for (int i = 0; i < 40; i++)
+		{
+			int cash = Constants.GetTotalCash();
+			Play("tap LevelClearPanel showRewardPOP");
+			int prize = Constants.GetTotalCash() - cash;
+			prizes.Add(prize);
+			Assert.Equal("You have been awarded with " + prize + " Gold", TextOf("BonusMsg"));
+			Assert.Equal("Reward" + (prize - 50) / 50, Get<Image>("Inventory").sprite.name);
+		}
+		Assert.Equal(new[] { 100, 150, 200 }, prizes);
 		Play("tap LevelClearPanel disableCongratsPanel");
 		Assert.Equal(1, PlayerPrefs.GetInt("luckyLevelStatus0"));
 		Assert.Equal("On Level: 4", TextOf("BonusText"));
@@ -206,6 +215,10 @@ public class GamePlayTests : GameTest
 			Play("wait 0.2");
 			Assert.NotEqual(stopped, At("Traffic"));
 		}
+		Play("enter TrafficTrigger Car1", "wait 1", "exit TrafficTrigger Car1", "wait 1", "enter TrafficTrigger TrafficCar");
+		string waiting = At("Traffic");
+		Play("wait 1.5");
+		Assert.Equal(waiting, At("Traffic"));
 	}
 
 	[Fact]

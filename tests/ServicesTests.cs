@@ -63,6 +63,10 @@ public class ServicesTests : GameTest
 		Assert.Contains("didFailToLoadRewardedVideo: NoAdFound at location Default", Play("tap IntegrationManager ShowChartBoost_RewardedVideo"));
 		Assert.Contains("Chartboost: no interstitial at Default", Play("tap IntegrationManager ShowChartBoost_Interstitial"));
 		Assert.Contains("Chartboost: no more-apps page at Default", Play("tap IntegrationManager ShowMoreGames"));
+		game.Quit();
+		game = new Game();
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Assert.Contains("Unity Ads: initialized with game id unity-ios-game-id", Menu());
 	}
 
 	[Fact]

@@ -204,8 +204,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.stopped);
 			foreach (var call in invokes.Where(i => time >= i.due).ToList())
 			{
-				invokes.Remove(call);
-				if (!call.target.destroyed)
+				if (invokes.Remove(call) && !call.target.destroyed)
 					Send(call.target, call.method);
 			}
 			Input.EndFrame();
@@ -250,6 +249,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour target, string method, float delay) => invokes.Add((target, method, time + delay - Epsilon));
+		internal static void CancelInvoke(MonoBehaviour target, string method) => invokes.RemoveAll(i => i.target == target && i.method == method);
 
 		/// <summary>Instantiate: copies the hierarchy with its components; references into it point into the copy.</summary>
 		internal static GameObject Clone(GameObject original)

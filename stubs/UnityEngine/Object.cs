@@ -139,6 +139,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
 		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
 		public static void print(object message) => Debug.Log(message);
 	}

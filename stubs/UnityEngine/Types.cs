@@ -59,6 +59,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string productName = "", bundleIdentifier = "";
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int loadedLevel => Engine.sceneIndex;
 		public static void LoadLevel(int index) => Engine.RequestLoad(index);
 		public static void LoadLevel(string name) => Engine.RequestLoad(name);
@@ -70,6 +71,8 @@ namespace UnityEngine
 			Engine.QuitRequested = true;
 		}
 	}
+
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public static class Resources
 	{
