@@ -9,30 +9,30 @@ public class CarMove : MonoBehaviour
 	private void Awake()
 	{
 		controller = GetComponent<CharacterController>();
-		m_Transform = base.transform;
+		m_Transform = transform;
 	}
 
 	private void Update()
 	{
-		float num = TouchControlsKit.TCKInput.GetAxis("steeringWheel", TouchControlsKit.AxisType.X) + Input.GetAxis("Horizontal") + PlayerPrefs.GetFloat("Steer");
-		float num2 = TouchControlsKit.TCKInput.GetAxis("moveJoystick", TouchControlsKit.AxisType.Y) + Input.GetAxis("Vertical") + PlayerPrefs.GetFloat("Forward") - PlayerPrefs.GetFloat("Reverse");
+		float steer = TouchControlsKit.TCKInput.GetAxis("steeringWheel", TouchControlsKit.AxisType.X) + Input.GetAxis("Horizontal") + PlayerPrefs.GetFloat("Steer");
+		float throttle = TouchControlsKit.TCKInput.GetAxis("moveJoystick", TouchControlsKit.AxisType.Y) + Input.GetAxis("Vertical") + PlayerPrefs.GetFloat("Forward") - PlayerPrefs.GetFloat("Reverse");
 		if (GetComponent<PlayerController>().controlType == "Tilt")
 		{
-			num += Input.acceleration.x;
+			steer += Input.acceleration.x;
 		}
 		if (PlayerPrefs.GetFloat("Handbrake") == 1f)
 		{
-			num2 = 0f;
+			throttle = 0f;
 		}
 		// Steering only turns the car while there is throttle input, so the wheel does nothing at
 		// a standstill.
-		if (num2 != 0f)
+		if (throttle != 0f)
 		{
-			m_Transform.Rotate(0f, num, 0f);
+			m_Transform.Rotate(0f, steer, 0f);
 		}
 		// Speed is 5 units per second at full throttle, scaled by frame time.
-		Vector3 vector = m_Transform.forward * num2 * 5f;
-		vector *= Time.deltaTime;
-		controller.Move(vector);
+		Vector3 moveDirection = m_Transform.forward * throttle * 5f;
+		moveDirection *= Time.deltaTime;
+		controller.Move(moveDirection);
 	}
 }
