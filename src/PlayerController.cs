@@ -15,7 +15,7 @@ public class PlayerController : MonoBehaviour
 
 	private void Start()
 	{
-		soundController = Object.FindObjectOfType<SoundController>();
+		soundController = FindObjectOfType<SoundController>();
 	}
 
 	public void OnCollisionEnter(Collision coll)
@@ -39,10 +39,10 @@ public class PlayerController : MonoBehaviour
 	{
 		if (vehicleBody.gameObject.tag.Equals("Player") && coll.gameObject.tag.Equals("Star"))
 		{
-			GameObject gameObject = Object.Instantiate(starParticlesEffect);
-			gameObject.transform.position = coll.gameObject.transform.position;
+			GameObject starParticles = Instantiate(starParticlesEffect);
+			starParticles.transform.position = coll.gameObject.transform.position;
 			// Removes the star's parent, so the star trigger must sit on a child object.
-			Object.Destroy(coll.gameObject.transform.parent.gameObject);
+			Destroy(coll.gameObject.transform.parent.gameObject);
 			print("star collide");
 			if (soundController != null)
 			{
@@ -56,9 +56,9 @@ public class PlayerController : MonoBehaviour
 	{
 		if (!OnceCall)
 		{
-			Object.FindObjectOfType<UIManager>().gameOverPanel.SetActive(true);
+			FindObjectOfType<UIManager>().gameOverPanel.SetActive(true);
 			soundController.GameOverSound();
-			Object.FindObjectOfType<UIManager>().BtnsPanel.SetActive(false);
+			FindObjectOfType<UIManager>().BtnsPanel.SetActive(false);
 			if (ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
 			{
 				IntegrationManager.Instance.ShowChartBoost_RewardedVideo();

@@ -48,8 +48,8 @@ public class UIManager : MonoBehaviour
 	private void Start()
 	{
 		Init();
-		playerController = Object.FindObjectOfType<PlayerController>();
-		soundController = Object.FindObjectOfType<SoundController>();
+		playerController = FindObjectOfType<PlayerController>();
+		soundController = FindObjectOfType<SoundController>();
 		ActiveControlsEnable(Constants.GetVehicleControl());
 		playerController.controlType = Constants.GetVehicleControl();
 		soundController.StopMusicCheck();
