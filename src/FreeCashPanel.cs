@@ -34,16 +34,10 @@ public class FreeCashPanel : MonoBehaviour
 		public IEnumerator typeMessage(string message)
 		{
 			TitleMsg.text = string.Empty;
-			string text = message;
-			int length = text.Length;
-			int i = 0;
-			while (i < length)
+			foreach (char c in message)
 			{
-				char c = text[i];
 				yield return new WaitForSeconds(msgSpeed);
 				TitleMsg.text += c;
-				int num = i + 1;
-				i = num;
 			}
 		}
 	}
@@ -135,17 +129,17 @@ public class FreeCashPanel : MonoBehaviour
 			if (RewardType == rewards.Cash)
 			{
 				Constants.SetTotalCash(TimerReward);
-				if (UnityEngine.Object.FindObjectOfType<UIController>() != null)
+				if (FindObjectOfType<UIController>() != null)
 				{
-					UnityEngine.Object.FindObjectOfType<UIController>().UpdateTotalCashUI();
+					FindObjectOfType<UIController>().UpdateTotalCashUI();
 				}
 			}
 			else if (RewardType == rewards.Gold)
 			{
 				Constants.SetTotalCash(TimerReward);
-				if (UnityEngine.Object.FindObjectOfType<UIController>() != null)
+				if (FindObjectOfType<UIController>() != null)
 				{
-					UnityEngine.Object.FindObjectOfType<UIController>().UpdateTotalCashUI();
+					FindObjectOfType<UIController>().UpdateTotalCashUI();
 				}
 			}
 			canCollectReward = false;
@@ -163,7 +157,7 @@ public class FreeCashPanel : MonoBehaviour
 
 	private void Start()
 	{
-		if ((bool)GetComponentInChildren<Animator>())
+		if (GetComponentInChildren<Animator>())
 		{
 			anim = GetComponentInChildren<Animator>();
 		}
@@ -178,9 +172,8 @@ public class FreeCashPanel : MonoBehaviour
 		else
 		{
 			currentDate = DateTime.Now;
-			long binary = Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
-			DateTime d = DateTime.FromBinary(binary);
-			Difference = currentDate.Subtract(d);
+			DateTime lastGameTime = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("LastGameTime")));
+			Difference = currentDate.Subtract(lastGameTime);
 			// Time spent away is taken off the stored remainder: 600 s stored and 240 s away
 			// leaves 360 s.
 			rewardTime = PlayerPrefs.GetFloat("RewardTimer") - Convert.ToSingle(Difference.TotalSeconds);
@@ -232,10 +225,9 @@ public class FreeCashPanel : MonoBehaviour
 	public void OpenPanel(string name)
 	{
 		tempMsg = string.Empty;
-		PanelSystem[] panels = Panels;
 		// The matching panel is opened and every other panel except MainPanel is closed, so
 		// MainPanel stays underneath.
-		foreach (PanelSystem panelSystem in panels)
+		foreach (PanelSystem panelSystem in Panels)
 		{
 			if (panelSystem.panel.name.Equals(name))
 			{
@@ -271,8 +263,7 @@ public class FreeCashPanel : MonoBehaviour
 
 	public void ClosePanel(string name)
 	{
-		PanelSystem[] panels = Panels;
-		foreach (PanelSystem panelSystem in panels)
+		foreach (PanelSystem panelSystem in Panels)
 		{
 			if (panelSystem.panel.name.Equals(name))
 			{
@@ -293,7 +284,7 @@ public class FreeCashPanel : MonoBehaviour
 						PlayerPrefs.SetFloat("RewardTimer", rewardTime);
 					}
 					// Closing MainPanel destroys the whole panel object.
-					UnityEngine.Object.Destroy(base.gameObject);
+					Destroy(gameObject);
 				}
 			}
 		}
