@@ -96,9 +96,9 @@ public class UIController : MonoBehaviour {
         }
 
     }
-    void PopUpShow(GameObject freeCash)
+    void PopUpShow(GameObject popUp)
     {
-        PopUpObj = Instantiate(freeCash);
+        PopUpObj = Instantiate(popUp);
         PopUpObj.gameObject.transform.SetParent(this.gameObject.transform, false);
 
     }
