@@ -54,7 +54,7 @@ public static class Constants {
 		return TotalCash;
 	}
 
-	public static void SetTotalCash(int newVal)
+	public static void AddTotalCash(int newVal)
 	{
 		int PreCash = GetTotalCash();
 		int Total = PreCash + newVal;
@@ -81,7 +81,7 @@ public static class Constants {
 		return Score;
 	}
 	
-	public static void SetTotalScore(int newVal)
+	public static void AddTotalScore(int newVal)
 	{
 		int PreScore = GetTotalScore();
 		int Total = PreScore + newVal;

@@ -128,7 +128,7 @@ public class FreeCashPanel : MonoBehaviour
 			// Both reward types add to total cash.
 			if (RewardType == rewards.Cash)
 			{
-				Constants.SetTotalCash(TimerReward);
+				Constants.AddTotalCash(TimerReward);
 				if (FindObjectOfType<UIController>() != null)
 				{
 					FindObjectOfType<UIController>().UpdateTotalCashUI();
@@ -136,7 +136,7 @@ public class FreeCashPanel : MonoBehaviour
 			}
 			else if (RewardType == rewards.Gold)
 			{
-				Constants.SetTotalCash(TimerReward);
+				Constants.AddTotalCash(TimerReward);
 				if (FindObjectOfType<UIController>() != null)
 				{
 					FindObjectOfType<UIController>().UpdateTotalCashUI();

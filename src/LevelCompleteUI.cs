@@ -51,8 +51,8 @@ public class LevelCompleteUI : BaseUI {
 		starCollectBonus_lbl.text = string.Empty + starBonus;
 		ringBonus_lbl.text = string.Empty + ringBonus;
 		totalBonus_lbl.text = string.Empty + totalBonus;
-		Constants.SetTotalScore(totalBonus);
-		Constants.SetTotalCash(starBonus);
+		Constants.AddTotalScore(totalBonus);
+		Constants.AddTotalCash(starBonus);
 	}
 	
 	public void NextPressed()
